@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Drives the game as the console does, with saved preferences in a fresh file.</summary>
+public static class Play {
+	/// <summary>A fresh preferences file, a fixed random seed, then the start-up scene.</summary>
+	public static string Boot(params string[] args) {
+		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "ogre-" + Guid.NewGuid() + ".txt");
+		UnityEngine.Random.seed = 3;
+		return Game.Boot(args);
+	}
+	public static string Run(string command) { return Game.Run(command); }
+	public static string NewOgre(string name) {
+		Run("click Create an Ogre");
+		Run("type " + name);
+		return Run("click Create Ogre");
+	}
+	/// <summary>From the selected ogre's menu: Start, the intro's Start, and one second of play.</summary>
+	public static string StartLevel() {
+		Run("click Start");
+		Run("click Start");
+		return Run("wait 1");
+	}
+	public static GameObject Player { get { return GameObject.FindWithTag("Player"); } }
+	public static PlayerHealth Health { get { return Player.GetComponent<PlayerHealth>(); } }
+	public static CreatePlatforms Main { get { return GameObject.FindWithTag("levelMain").GetComponent<CreatePlatforms>(); } }
+	public static Achievements Ach { get { return GameObject.FindWithTag("levelMain").GetComponent<Achievements>(); } }
+	/// <summary>Puts the player on the object, then runs a frame so it triggers.</summary>
+	public static void Touch(GameObject target) {
+		Player.transform.position = new Vector3(target.transform.position.x, 1, target.transform.position.z);
+		Engine.Step();
+	}
+	/// <summary>Walks the player into every building left, one a frame.</summary>
+	public static void KillAll() {
+		foreach (GameObject b in GameObject.FindGameObjectsWithTag("building")) Touch(b);
+		Engine.Step();
+	}
+}

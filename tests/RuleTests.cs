@@ -1,0 +1,67 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>The rules the jobs rest on.</summary>
+public class RuleTests {
+	[Fact]
+	public void HighTablesKeepFivePlacesInOrder() {
+		Play.Boot();
+		for (int i = 1; i <= 5; i++) {
+			PlayerPrefs.SetInt("HighScore" + i, 600 - 100 * i);
+			PlayerPrefs.SetString("HighScoreName" + i, "Old" + i);
+			PlayerPrefs.SetInt("HighLevel" + i, 10 - i);
+		}
+		Play.NewOgre("Bob");
+		Play.StartLevel();
+		Play.Health.playerScore = 250;
+		Play.Health.curHealth = 0;
+		string screen = Play.Run("wait 0.1");
+		Assert.Contains("YOU HAVE A NEW HIGH SCORE!!", screen);
+		Assert.DoesNotContain("NEW HIGH LEVEL", screen);
+		Assert.Contains("500\n-\nOld1\n400\n-\nOld2\n300\n-\nOld3\n250\n-\nBob\n200\n-\nOld4\n", Play.Run("click Main Menu"));
+		Assert.Equal(5, PlayerPrefs.GetInt("HighLevel5"));
+	}
+
+	[Fact]
+	public void PointsMultiplierFollowsWholeSecondsSinceTheLastKill() {
+		Play.Boot();
+		Play.NewOgre("Bob");
+		Play.StartLevel();
+		Play.Touch(GameObject.FindWithTag("building"));
+		foreach (int gap in new[] { 1, 2, 3, 4, 5, 7 }) {
+			Play.Run("wait " + gap);
+			int score = Play.Health.playerScore;
+			Play.Touch(GameObject.FindWithTag("building"));
+			Assert.Equal(10 * System.Math.Max(6 - gap, 1), Play.Health.playerScore - score);
+		}
+	}
+
+	[Fact]
+	public void SprintPressCostsMoreAtHigherLevels() {
+		Play.Boot();
+		Play.NewOgre("Bob");
+		Play.StartLevel();
+		Play.Main.gameLevel = 12;
+		Play.Health.curEnergy = 40;
+		Play.Run("press Run");
+		Assert.Equal(37, Play.Health.curEnergy);
+	}
+
+	[Fact]
+	public void StatsScrollStopsAtBothEnds() {
+		Play.Boot();
+		PlayerPrefs.SetString("CHARNAME1", "Bob");
+		foreach (int ach in new[] { 1, 4, 5, 7, 15, 19, 26, 40 }) PlayerPrefs.SetInt("BobACH" + ach, 1);
+		Play.Run("click Bob");
+		string screen = Play.Run("click Stats");
+		Assert.Contains("[arrowUp]", screen);
+		Assert.DoesNotContain("Leveler", screen);
+		Play.Run("click arrowUp");
+		Assert.Equal(1, Play.Main.achStart);
+		for (int i = 0; i < 3; i++) screen = Play.Run("click arrowDown");
+		Assert.Equal(3, Play.Main.achStart);
+		Assert.DoesNotContain("Traveller", screen);
+		Assert.Contains("Easy Rider", screen);
+		Assert.Contains("Jumper", screen);
+	}
+}
