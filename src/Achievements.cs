@@ -169,16 +169,16 @@ public class Achievements : MonoBehaviour
             }
         }
         // Example: twelve stamps within the last ten seconds give a count of 12, which reaches
-        // only the first threshold.
+        // only the first threshold; 50 and 100 reach the next two.
         if(killTimes.Count >= 10)
         {
             UpdateAchievement(1);
         }
-        if(killTimes.Count >= 100)
+        if(killTimes.Count >= 50)
         {
             UpdateAchievement(2);
         }
-        if(killTimes.Count >= 1000)
+        if(killTimes.Count >= 100)
         {
             UpdateAchievement(3);
         }
@@ -267,8 +267,8 @@ public class Achievements : MonoBehaviour
         if(Input.GetButton("Run"))
         {
             // The longer tier is tested first, so at most one sprint unlock fires per frame.
-            // Example: holding for 7 seconds unlocks 16; holding on to 13 seconds then unlocks 17.
-            if(Time.time - sprintStartTime >= 12)
+            // Example: holding for 7 seconds unlocks 16; holding on to 10 seconds then unlocks 17.
+            if(Time.time - sprintStartTime >= 10)
             {
                 UpdateAchievement(17);
             }
@@ -286,7 +286,8 @@ public class Achievements : MonoBehaviour
     }
     void CheckPowerUps()
     {
-        // Per-level counters are compared with 3 and per-game counters with 10, both by equality.
+        // Per-level counters are compared with 3 and per-game counters with 10, both by equality;
+        // using each of the three types in one game unlocks 25.
         if(healthPowerUpsLevel == 3)
         {
             UpdateAchievement(19);
@@ -311,32 +312,36 @@ public class Achievements : MonoBehaviour
         {
             UpdateAchievement(24);
         }
+        if(healthPowerUpsGame > 0 && clockPowerUpsGame > 0 && pointPowerUpsGame > 0)
+        {
+            UpdateAchievement(25);
+        }
     }
     void CheckTotalLevels()
     {
         // An else-if chain from the highest tier down, so only the highest tier passed is tried
-        // each frame. Example: 150 stored levels exceeds 100 but not 1000, so the call is for 27.
-        if(PlayerPrefs.GetInt("CHARLEVELS" + transform.GetComponent<CreatePlatforms>().playersOgre) > 1000000)
+        // each frame. Example: 150 stored levels reaches 100 but not 1000, so the call is for 27.
+        if(PlayerPrefs.GetInt("CHARLEVELS" + transform.GetComponent<CreatePlatforms>().playersOgre) >= 1000000)
         {
             UpdateAchievement(31);
         }
-        else if(PlayerPrefs.GetInt("CHARLEVELS" + transform.GetComponent<CreatePlatforms>().playersOgre) > 100000)
+        else if(PlayerPrefs.GetInt("CHARLEVELS" + transform.GetComponent<CreatePlatforms>().playersOgre) >= 100000)
         {
             UpdateAchievement(30);
         }
-        else if(PlayerPrefs.GetInt("CHARLEVELS" + transform.GetComponent<CreatePlatforms>().playersOgre) > 10000)
+        else if(PlayerPrefs.GetInt("CHARLEVELS" + transform.GetComponent<CreatePlatforms>().playersOgre) >= 10000)
         {
             UpdateAchievement(29);
         }
-        else if(PlayerPrefs.GetInt("CHARLEVELS" + transform.GetComponent<CreatePlatforms>().playersOgre) > 1000)
+        else if(PlayerPrefs.GetInt("CHARLEVELS" + transform.GetComponent<CreatePlatforms>().playersOgre) >= 1000)
         {
             UpdateAchievement(28);
         }
-        else if(PlayerPrefs.GetInt("CHARLEVELS" + transform.GetComponent<CreatePlatforms>().playersOgre) > 100)
+        else if(PlayerPrefs.GetInt("CHARLEVELS" + transform.GetComponent<CreatePlatforms>().playersOgre) >= 100)
         {
             UpdateAchievement(27);
         }
-        else if(PlayerPrefs.GetInt("CHARLEVELS" + transform.GetComponent<CreatePlatforms>().playersOgre) > 10)
+        else if(PlayerPrefs.GetInt("CHARLEVELS" + transform.GetComponent<CreatePlatforms>().playersOgre) >= 10)
         {
             UpdateAchievement(26);
         }
@@ -369,16 +374,16 @@ public class Achievements : MonoBehaviour
     }
     void CheckPointsThisLevel()
     {
-        // Exact equality: a total of 1000 unlocks 37, while 1050 matches none of the tiers.
-        if(pointsThisLevel == 100000)
+        // Each tier unlocks once the total reaches it: 1050 unlocks 37.
+        if(pointsThisLevel >= 100000)
         {
             UpdateAchievement(39);
         }
-        if(pointsThisLevel == 10000)
+        if(pointsThisLevel >= 10000)
         {
             UpdateAchievement(38);
         }
-        if(pointsThisLevel == 1000)
+        if(pointsThisLevel >= 1000)
         {
             UpdateAchievement(37);
         }

@@ -162,7 +162,6 @@ public class CreatePlatforms : MonoBehaviour {
 	/// </summary>
 	void SceneCreation() {
 		GetComponent<Achievements>().geyserCount = 0;
-		GetComponent<Achievements>().regionsThisGame[levelStyle,1] = 1;
 		// reset array and count for this SceneCreationing instance
 		count = 0;
 
@@ -179,6 +178,7 @@ public class CreatePlatforms : MonoBehaviour {
 			levelStyle = Random.Range(0,4);
 		}
 		prevLevel = levelStyle;
+		GetComponent<Achievements>().regionsThisGame[levelStyle,1] = 1;
 		// This is integer division, and the truncated result is stored in a float. Levels 1–24
 		// give 0, 25–49 give 1, 50–74 give 2.
 		gameLevelScale = gameLevel / 25;

@@ -138,6 +138,7 @@ public class PlayerHit : MonoBehaviour {
 		}
 		if(other.tag == "geyser"){
 		PlayerPrefs.SetInt("CHARGEYS"+levelMain.GetComponent<CreatePlatforms>().playersOgre,PlayerPrefs.GetInt("CHARGEYS"+levelMain.GetComponent<CreatePlatforms>().playersOgre)+1);
+		levelMain.GetComponent<Achievements>().geyserCount++;
 		}
 
 	}

@@ -7,24 +7,6 @@ using Xunit;
 public class JobTests {
 	static int Count(string screen, string line) { return Regex.Matches(screen, "^" + Regex.Escape(line) + "$", RegexOptions.Multiline).Count; }
 
-	/// <summary>An ogre "Bob" in slot 1 with a saved game after level <paramref name="level"/>.</summary>
-	public static void SavedGame(int level) {
-		PlayerPrefs.SetString("CHARNAME1", "Bob");
-		PlayerPrefs.SetInt("CHARSKIN1", 1);
-		PlayerPrefs.SetInt("SG1GL", level);
-		PlayerPrefs.SetFloat("SG1MT", 120);
-		PlayerPrefs.SetInt("SG1CE", 5);
-		PlayerPrefs.SetInt("SG1CH", 50);
-	}
-	public static string Resume(int level) {
-		Play.Boot();
-		SavedGame(level);
-		Play.Run("click Bob");
-		Play.Run("click Resume");
-		Play.Run("click Start");
-		return Play.Run("wait 1");
-	}
-
 	[Fact]
 	public void StartUpMenu() {
 		string screen = Play.Boot();
@@ -234,7 +216,7 @@ public class JobTests {
 
 	[Fact]
 	public void PowerUps() {
-		Resume(20);
+		Play.Resume(20);
 		GameObject[] powerUps = Engine.objects.Where(o => o.GetComponent<PowerUp>() != null).ToArray();
 		Assert.True(powerUps.Length >= 3);
 		Play.Touch(GameObject.FindWithTag("heart"));
@@ -253,6 +235,7 @@ public class JobTests {
 		Assert.Equal(new[] { 1, 1, 1, 1, 1, 1 }, new[] { Play.Ach.healthPowerUpsLevel, Play.Ach.clockPowerUpsLevel, Play.Ach.pointPowerUpsLevel,
 			Play.Ach.healthPowerUpsGame, Play.Ach.clockPowerUpsGame, Play.Ach.pointPowerUpsGame });
 		Assert.Contains("\n2100\n", Play.Run("wait 0.1"));
+		Assert.Equal(1, PlayerPrefs.GetInt("BobACH25"));
 		Play.Run("wait 1");
 		Assert.DoesNotContain(Engine.objects, o => o.guiText != null);
 	}
@@ -264,6 +247,8 @@ public class JobTests {
 		Play.StartLevel();
 		Play.Touch(GameObject.FindWithTag("geyser"));
 		Assert.Equal(1, PlayerPrefs.GetInt("CHARGEYS1"));
+		Play.Run("wait 0.1");
+		Assert.Equal(1, PlayerPrefs.GetInt("BobACH5"));
 	}
 
 	[Fact]
@@ -386,7 +371,7 @@ public class JobTests {
 
 	[Fact]
 	public void Effects() {
-		Resume(2);
+		Play.Resume(2);
 		Play.Touch(GameObject.FindWithTag("building"));
 		Play.Touch(GameObject.FindWithTag("heart"));
 		Engine.Step();

@@ -39,4 +39,24 @@ public static class Play {
 		foreach (GameObject b in GameObject.FindGameObjectsWithTag("building")) Touch(b);
 		Engine.Step();
 	}
+	/// <summary>An ogre "Bob" in slot 1 with a saved game after level <paramref name="level"/>.</summary>
+	public static void SavedGame(int level) {
+		PlayerPrefs.SetString("CHARNAME1", "Bob");
+		PlayerPrefs.SetInt("CHARSKIN1", 1);
+		PlayerPrefs.SetInt("SG1GL", level);
+		PlayerPrefs.SetFloat("SG1MT", 120);
+		PlayerPrefs.SetInt("SG1CE", 5);
+		PlayerPrefs.SetInt("SG1CH", 50);
+	}
+	/// <summary>Boots, saves that game (and whatever <paramref name="seed"/> adds), then resumes
+	/// it and plays the next level for a second.</summary>
+	public static string Resume(int level, Action seed = null) {
+		Boot();
+		SavedGame(level);
+		if (seed != null) seed();
+		Run("click Bob");
+		Run("click Resume");
+		Run("click Start");
+		return Run("wait 1");
+	}
 }

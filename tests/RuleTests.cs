@@ -64,4 +64,26 @@ public class RuleTests {
 		Assert.Contains("Easy Rider", screen);
 		Assert.Contains("Jumper", screen);
 	}
+
+	[Fact]
+	public void AchievementsUnlockAtTheCountsTheirDescriptionsGive() {
+		Play.Resume(3, () => {
+			PlayerPrefs.SetInt("CHARLEVELS1", 9);
+			PlayerPrefs.SetInt("SG1PTL", 995);
+		});
+		Play.KillAll();
+		Play.Run("hold Run 10.1");
+		// 50 kills in ten seconds, points stepping from 995 over 1000, the tenth completed level,
+		// ten seconds of sprint.
+		foreach (int ach in new[] { 1, 2, 37, 26, 16, 17 }) Assert.Equal(1, PlayerPrefs.GetInt("BobACH" + ach));
+		Assert.Equal(0, PlayerPrefs.GetInt("BobACH3"));
+	}
+
+	[Fact]
+	public void FirstLevelOfTheSessionMarksOnlyItsOwnRegion() {
+		Play.Resume(1);
+		int style = Play.Main.levelStyle;
+		Assert.NotEqual(0, style);
+		for (int s = 0; s < 4; s++) Assert.Equal(s == style ? 1 : 0, Play.Ach.regionsThisGame[s, 1]);
+	}
 }
