@@ -305,7 +305,7 @@ public class CreatePlatforms : MonoBehaviour {
 		player.transform.position = new Vector3(10,1,10);
 		player.transform.GetComponent<CharacterControllercs>().enabled = false;
 		player.transform.GetComponent<PlayerHealth>().maxTimeDisplay = player.transform.GetComponent<PlayerHealth>().timeLeft;
-		TurnControllerBackOn(player);
+		StartCoroutine(TurnControllerBackOn(player));
 
 		// Start Creating the Level
 		maxPlatforms = (int)Mathf.Floor(gameLevel / 10 + 5); 	// Setting initial platform amount
@@ -663,8 +663,8 @@ public class CreatePlatforms : MonoBehaviour {
 		PlayerPrefs.DeleteKey("CHARHSCORE" + ogreToDelete);
 		PlayerPrefs.DeleteKey("CHARGEYS" + ogreToDelete);
 		PlayerPrefs.DeleteKey("CHARPUPS" + ogreToDelete);
-		// This clears achievements 1–39, while selection reads 1–44.
-		for (int ac = 1; ac < 40; ac++) {
+		// This clears achievements 1–44, the same range selection reads.
+		for (int ac = 1; ac < 45; ac++) {
 			PlayerPrefs.DeleteKey(tempName + "ACH" + ac);
 		}
 		if (startMenuPlayer != null) {
@@ -1288,9 +1288,6 @@ public class CreatePlatforms : MonoBehaviour {
 			}
 			// Exit Game Button
 			if (GUI.Button(new Rect(Screen.width/2 + 15,215,80,30), "Exit Game")) {
-				// CheckHighScores has already run via GameOver. Calling it again adds this game
-				// once more as a new sixth entry.
-				CheckHighScores();
 				Application.Quit();
 			}
 			break;	//END CASE 5

@@ -86,4 +86,30 @@ public class RuleTests {
 		Assert.NotEqual(0, style);
 		for (int s = 0; s < 4; s++) Assert.Equal(s == style ? 1 : 0, Play.Ach.regionsThisGame[s, 1]);
 	}
+
+	[Fact]
+	public void DeletedOgreCreatedAgainHasNoAchievements() {
+		Play.Boot();
+		PlayerPrefs.SetString("CHARNAME1", "Bob");
+		PlayerPrefs.SetInt("BobACH40", 1);
+		Play.Run("click Bob");
+		Play.Run("click Delete");
+		Play.Run("click Yes");
+		Play.NewOgre("Bob");
+		Play.Run("click Bob");
+		Assert.DoesNotContain("Jumper", Play.Run("click Stats"));
+	}
+
+	[Fact]
+	public void ExitAfterTimeOutEntersTheGameOnce() {
+		Play.Boot();
+		Play.NewOgre("Bob");
+		Play.StartLevel();
+		Play.Touch(GameObject.FindWithTag("building"));
+		Play.Health.maxTime = 0.1f;
+		Assert.Contains("YOU HAVE A NEW HIGH SCORE!!", Play.Run("wait 0.2"));
+		Play.Run("click Exit Game");
+		Assert.True(Engine.quit);
+		Assert.Equal(new[] { 10, 0 }, new[] { PlayerPrefs.GetInt("HighScore1"), PlayerPrefs.GetInt("HighScore2") });
+	}
 }
