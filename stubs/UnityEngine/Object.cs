@@ -99,9 +99,9 @@ namespace UnityEngine {
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 
-		static GameObject Find(string tag, bool newest) {
+		static GameObject FindNewest(string tag) {
 			List<GameObject> found = FindAll(tag);
-			return found.Count == 0 ? null : found[newest ? found.Count - 1 : 0];
+			return found.Count == 0 ? null : found[found.Count - 1];
 		}
 		static List<GameObject> FindAll(string tag) {
 			List<GameObject> found = new List<GameObject>();
@@ -110,8 +110,8 @@ namespace UnityEngine {
 		}
 		// The newest match wins, so a freshly loaded start-up scene's objects are found before
 		// the old ones that wait to be destroyed.
-		public static GameObject FindWithTag(string tag) { return Find(tag, true); }
-		public static GameObject FindGameObjectWithTag(string tag) { return Find(tag, true); }
+		public static GameObject FindWithTag(string tag) { return FindNewest(tag); }
+		public static GameObject FindGameObjectWithTag(string tag) { return FindNewest(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return FindAll(tag).ToArray(); }
 	}
 
