@@ -43,21 +43,29 @@ public static class Game {
 		switch (w[0]) {
 		case "click": Engine.Click(rest); Frames(3); break;
 		case "type": Engine.Type(rest); Frames(3); break;
-		case "press": Engine.Hold(rest, 1); Frames(1); Engine.Release(rest); Frames(2); break;
+		case "press": Hold(rest, 1); Frames(1); Release(rest); Frames(2); break;
 		case "hold":
 			// A name may hold a space (Mouse X): it runs up to the first number.
 			int n = Array.FindIndex(w, 1, t => t.Length > 0 && char.IsDigit(t[0]));
 			string name = string.Join(" ", w.Skip(1).Take(n - 1));
-			Engine.Hold(name, w.Length > n + 1 ? float.Parse(w[n + 1], CultureInfo.InvariantCulture) : 1);
+			Hold(name, w.Length > n + 1 ? float.Parse(w[n + 1], CultureInfo.InvariantCulture) : 1);
 			Frames(Count(w[n]));
-			Engine.Release(name);
+			Release(name);
 			Frames(1);
 			break;
 		case "wait": Frames(Count(w[1])); break;
 		case "look": return Look(w.Length > 1 ? w[1] : null);
-		default: return "commands: click TEXT, type TEXT, press NAME, hold NAME SECONDS [VALUE], wait SECONDS, look [TAG], quit";
+		default: return "commands: click TEXT, type TEXT, press NAME[+NAME], hold NAME[+NAME] SECONDS [VALUE], wait SECONDS, look [TAG], quit";
 		}
 		return Show();
+	}
+
+	/// <summary>Names joined by + are held, and released, together.</summary>
+	static void Hold(string names, float value) {
+		foreach (string name in names.Split('+')) Engine.Hold(name, value);
+	}
+	static void Release(string names) {
+		foreach (string name in names.Split('+')) Engine.Release(name);
 	}
 
 	static int Count(string seconds) { return (int)Math.Round(float.Parse(seconds, CultureInfo.InvariantCulture) / Time.deltaTime); }

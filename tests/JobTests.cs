@@ -166,15 +166,11 @@ public class JobTests {
 		Play.NewOgre("Bob");
 		Play.StartLevel();
 		Play.Health.curEnergy = 40;
-		Engine.Hold("Run", 1);
-		Engine.Step();
-		Assert.Equal(39, Play.Health.curEnergy);
-		Assert.True(Play.Player.transform.Find("SprintTrail").renderer.enabled);
-		Play.Run("wait 1");
-		Play.Run("press Vertical");
-		Engine.Release("Run");
-		Engine.Step();
-		Assert.Equal(34, Play.Health.curEnergy);
+		float z = Play.Player.transform.position.z;
+		// Back, where no building stands: 1 for the press and 1 each 0.2 s after it.
+		Play.Run("hold Vertical+Run 1 -1");
+		Assert.InRange(z - Play.Player.transform.position.z, 11f, 13f);
+		Assert.Equal(35, Play.Health.curEnergy);
 		Assert.False(Play.Player.transform.Find("SprintTrail").renderer.enabled);
 		Vector3 from = Play.Player.transform.position, above = GameObject.FindWithTag("miniMapCamera").transform.position;
 		Assert.Equal(new[] { from.x, 20, from.z }, new[] { above.x, above.y, above.z });

@@ -24,9 +24,7 @@ public class ScriptTests {
 	[Fact]
 	public void BothMouseButtonsWalk() {
 		Vector3 start = Play.Player.transform.position;
-		Engine.Hold("Mouse0", 1);
-		Play.Run("hold Mouse1 1");
-		Engine.Release("Mouse0");
+		Play.Run("hold Mouse0+Mouse1 1");
 		Assert.InRange(Play.Player.transform.position.z - start.z, 5f, 7f);
 	}
 
@@ -39,16 +37,10 @@ public class ScriptTests {
 	}
 
 	[Fact]
-	public void SprintsFasterOnlyWhileEnergyLasts() {
-		Play.Health.curEnergy = 40;
-		float z = Play.Player.transform.position.z;
-		Engine.Hold("Run", 1);
-		Play.Run("hold Vertical 1");
-		Assert.InRange(Play.Player.transform.position.z - z, 11f, 13f);
+	public void SprintsNoFasterWithNoEnergy() {
 		Play.Health.curEnergy = 0;
-		z = Play.Player.transform.position.z;
-		Play.Run("hold Vertical 1");
-		Engine.Release("Run");
+		float z = Play.Player.transform.position.z;
+		Play.Run("hold Vertical+Run 1");
 		Assert.InRange(Play.Player.transform.position.z - z, 5f, 7f);
 	}
 
@@ -57,9 +49,7 @@ public class ScriptTests {
 		Transform camera = GameObject.FindWithTag("MainCamera").transform;
 		Vector3 player = Play.Player.transform.position;
 		Assert.True(camera.position.z < player.z && camera.position.y > player.y);
-		Engine.Hold("Mouse1", 1);
-		Play.Run("hold Mouse X 0.75");
-		Engine.Release("Mouse1");
+		Play.Run("hold Mouse1+Mouse X 0.75");
 		Assert.True(camera.position.x < player.x - 5);
 	}
 }
