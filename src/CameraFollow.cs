@@ -1,7 +1,7 @@
 /*
  * Makes this object an overhead minimap view that follows the player's x and z at height 20,
  * looking straight down. Start finds the player, the minimap camera and the level controller by
- * tag. Each frame, the object is active only while CreatePlatforms.gameMode is 2.
+ * tag. Each frame, the minimap camera is enabled only while CreatePlatforms.gameMode is 2.
  */
 using UnityEngine;
 
@@ -34,11 +34,11 @@ public class CameraFollow : MonoBehaviour
         transform.rotation = Quaternion.Euler(90, cameraTarget.transform.rotation.y, cameraTarget.transform.rotation.z);
         if(levelMain.transform.GetComponent<CreatePlatforms>().gameMode == 2)
         {
-            gameObject.SetActive(true);
+            miniMapCamera.enabled = true;
         }
         else
         {
-            gameObject.SetActive(false);
+            miniMapCamera.enabled = false;
         }
     }
 }

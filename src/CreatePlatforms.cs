@@ -174,7 +174,7 @@ public class CreatePlatforms : MonoBehaviour {
 
 		// On the first level, or when resuming, the style is drawn once with no repeat check, so
 		// it can match prevLevel.
-		if (gameLevel == 0 || resumeGame == true) {
+		if (gameLevel == 1 || resumeGame == true) {
 			levelStyle = Random.Range(0,4);
 		}
 		prevLevel = levelStyle;
@@ -1237,6 +1237,7 @@ public class CreatePlatforms : MonoBehaviour {
 				gameMode = 0;
 				buildLevel = false;
 				Destroy(GameObject.FindGameObjectWithTag("MainCamera"));
+				Destroy(musicBox);
 				DontDestroyOnLoad(gameObject);
 				Application.LoadLevel("StartupScene");
 			}
@@ -1283,6 +1284,7 @@ public class CreatePlatforms : MonoBehaviour {
 				gameMode = 0;
 				buildLevel = false;
 				Destroy(GameObject.FindGameObjectWithTag("MainCamera"));
+				Destroy(musicBox);
 				DontDestroyOnLoad(gameObject);
 				Application.LoadLevel("StartupScene");
 			}

@@ -124,6 +124,7 @@ public class JobTests {
 		Assert.Contains("100 / 100", Play.Run("press Pause"));
 		Play.Run("hold Vertical 1");
 		Assert.True(Play.Health.maxTime < clock && Play.Player.transform.position.z > place.z + 5);
+		Assert.Equal(Play.Player.transform.position.z, GameObject.FindWithTag("miniMapCamera").transform.position.z);
 	}
 
 	[Fact]
@@ -313,6 +314,7 @@ public class JobTests {
 		Assert.Contains(score + "\n-\nBob\n", screen);
 		Assert.Contains("- Choose An Ogre -", Play.Run("wait 0.1"));
 		Assert.Null(GameObject.FindWithTag("Player"));
+		Assert.Single(GameObject.FindGameObjectsWithTag("musicSystem"));
 	}
 
 	[Fact]
@@ -328,6 +330,7 @@ public class JobTests {
 		Assert.Equal(new[] { 10, 1, 1 }, new[] { PlayerPrefs.GetInt("HighScore1"), PlayerPrefs.GetInt("CHARGAMES1"), PlayerPrefs.GetInt("CHARHLVL1") });
 		Play.Run("click Main Menu");
 		Assert.Contains("10\n-\nBob\n", Play.Run("wait 0.1"));
+		Assert.Single(GameObject.FindGameObjectsWithTag("musicSystem"));
 	}
 
 	[Fact]

@@ -88,6 +88,19 @@ public class RuleTests {
 	}
 
 	[Fact]
+	public void NewGamesDrawTheirFirstRegion() {
+		var styles = new System.Collections.Generic.HashSet<int>();
+		for (int seed = 1; seed <= 4; seed++) {
+			Play.Boot();
+			Random.seed = seed;
+			Play.NewOgre("Bob");
+			Play.StartLevel();
+			styles.Add(Play.Main.levelStyle);
+		}
+		Assert.True(styles.Count > 1);
+	}
+
+	[Fact]
 	public void DeletedOgreCreatedAgainHasNoAchievements() {
 		Play.Boot();
 		PlayerPrefs.SetString("CHARNAME1", "Bob");
