@@ -131,9 +131,7 @@ public class JobTests {
 	public void ExitGame() {
 		Play.Boot();
 		Assert.Contains("(the game has ended)", Play.Run("click Exit Game"));
-		Play.Boot();
-		Play.NewOgre("Bob");
-		Play.StartLevel();
+		Play.NewGame();
 		Play.Health.curHealth = 0;
 		Assert.Contains("YOU HAVE DIED!!", Play.Run("wait 0.1"));
 		Play.Run("click Exit Game");
@@ -163,9 +161,7 @@ public class JobTests {
 
 	[Fact]
 	public void SprintAndMinimap() {
-		Play.Boot();
-		Play.NewOgre("Bob");
-		Play.StartLevel();
+		Play.NewGame();
 		Play.Health.curEnergy = 40;
 		float z = Play.Player.transform.position.z;
 		// Back, where no building stands: 1 for the press and 1 each 0.2 s after it.
@@ -179,9 +175,7 @@ public class JobTests {
 
 	[Fact]
 	public void DestroyBuildings() {
-		Play.Boot();
-		Play.NewOgre("Bob");
-		Play.StartLevel();
+		Play.NewGame();
 		GameObject building = GameObject.FindWithTag("building");
 		Play.Touch(building);
 		Engine.Step();
@@ -196,9 +190,7 @@ public class JobTests {
 
 	[Fact]
 	public void PoisonClouds() {
-		Play.Boot();
-		Play.NewOgre("Bob");
-		Play.StartLevel();
+		Play.NewGame();
 		Play.Touch(GameObject.FindWithTag("building"));
 		Play.Run("wait 0.9");
 		Assert.Equal(100, Play.Health.curHealth);
@@ -239,9 +231,7 @@ public class JobTests {
 
 	[Fact]
 	public void Geysers() {
-		Play.Boot();
-		Play.NewOgre("Bob");
-		Play.StartLevel();
+		Play.NewGame();
 		Play.Touch(GameObject.FindWithTag("geyser"));
 		Assert.Equal(1, PlayerPrefs.GetInt("CHARGEYS1"));
 		Play.Run("wait 0.1");
@@ -250,9 +240,7 @@ public class JobTests {
 
 	[Fact]
 	public void LevelComplete() {
-		Play.Boot();
-		Play.NewOgre("Bob");
-		Play.StartLevel();
+		Play.NewGame();
 		Play.Health.curHealth = 50;
 		float clock = Play.Health.maxTime;
 		Play.KillAll();
@@ -275,9 +263,7 @@ public class JobTests {
 
 	[Fact]
 	public void ResumeRestoresTheSave() {
-		Play.Boot();
-		Play.NewOgre("Bob");
-		Play.StartLevel();
+		Play.NewGame();
 		Play.Run("press Jump");
 		Play.KillAll();
 		Play.Run("wait 0.1");
@@ -295,9 +281,7 @@ public class JobTests {
 
 	[Fact]
 	public void Death() {
-		Play.Boot();
-		Play.NewOgre("Bob");
-		Play.StartLevel();
+		Play.NewGame();
 		Play.KillAll();
 		Play.Run("click Continue");
 		Play.Run("click Start");
@@ -319,12 +303,7 @@ public class JobTests {
 
 	[Fact]
 	public void TimeOut() {
-		Play.Boot();
-		Play.NewOgre("Bob");
-		Play.StartLevel();
-		Play.Touch(GameObject.FindWithTag("building"));
-		Play.Health.maxTime = 0.1f;
-		string screen = Play.Run("wait 0.2");
+		string screen = Play.TimeOut();
 		Assert.Contains("TIME IS UP!!\nLEVEL SCORE: 10\nTOTAL SCORE: 10", screen);
 		Assert.Contains("[Main Menu]\n[Exit Game]", screen);
 		Assert.Equal(new[] { 10, 1, 1 }, new[] { PlayerPrefs.GetInt("HighScore1"), PlayerPrefs.GetInt("CHARGAMES1"), PlayerPrefs.GetInt("CHARHLVL1") });
@@ -335,9 +314,7 @@ public class JobTests {
 
 	[Fact]
 	public void Achievements() {
-		Play.Boot();
-		Play.NewOgre("Bob");
-		Play.StartLevel();
+		Play.NewGame();
 		Play.KillAll();
 		string screen = Play.Run("press Jump");
 		Assert.Contains("Destroyer\nDestroy 10 Buildings in 10 Seconds.\n<achIcons1>", screen);

@@ -25,6 +25,19 @@ public static class Play {
 		Run("click Start");
 		return Run("wait 1");
 	}
+	/// <summary>Boots, creates the ogre "Bob" and plays level 1 for a second.</summary>
+	public static string NewGame() {
+		Boot();
+		NewOgre("Bob");
+		return StartLevel();
+	}
+	/// <summary>A new game where one building is destroyed, then the clock runs out.</summary>
+	public static string TimeOut() {
+		NewGame();
+		Touch(GameObject.FindWithTag("building"));
+		Health.maxTime = 0.1f;
+		return Run("wait 0.2");
+	}
 	public static GameObject Player { get { return GameObject.FindWithTag("Player"); } }
 	public static PlayerHealth Health { get { return Player.GetComponent<PlayerHealth>(); } }
 	public static CreatePlatforms Main { get { return GameObject.FindWithTag("levelMain").GetComponent<CreatePlatforms>(); } }

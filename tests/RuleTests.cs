@@ -24,9 +24,7 @@ public class RuleTests {
 
 	[Fact]
 	public void PointsMultiplierFollowsWholeSecondsSinceTheLastKill() {
-		Play.Boot();
-		Play.NewOgre("Bob");
-		Play.StartLevel();
+		Play.NewGame();
 		Play.Touch(GameObject.FindWithTag("building"));
 		foreach (int gap in new[] { 1, 2, 3, 4, 5, 7 }) {
 			Play.Run("wait " + gap);
@@ -38,9 +36,7 @@ public class RuleTests {
 
 	[Fact]
 	public void SprintPressCostsMoreAtHigherLevels() {
-		Play.Boot();
-		Play.NewOgre("Bob");
-		Play.StartLevel();
+		Play.NewGame();
 		Play.Main.gameLevel = 12;
 		Play.Health.curEnergy = 40;
 		Play.Run("press Run");
@@ -115,12 +111,7 @@ public class RuleTests {
 
 	[Fact]
 	public void ExitAfterTimeOutEntersTheGameOnce() {
-		Play.Boot();
-		Play.NewOgre("Bob");
-		Play.StartLevel();
-		Play.Touch(GameObject.FindWithTag("building"));
-		Play.Health.maxTime = 0.1f;
-		Assert.Contains("YOU HAVE A NEW HIGH SCORE!!", Play.Run("wait 0.2"));
+		Assert.Contains("YOU HAVE A NEW HIGH SCORE!!", Play.TimeOut());
 		Play.Run("click Exit Game");
 		Assert.True(Engine.quit);
 		Assert.Equal(new[] { 10, 0 }, new[] { PlayerPrefs.GetInt("HighScore1"), PlayerPrefs.GetInt("HighScore2") });

@@ -4,9 +4,7 @@ using Xunit;
 /// <summary>The two scripts the first commit lacked: the player's movement and the main camera.</summary>
 public class ScriptTests {
 	public ScriptTests() {
-		Play.Boot();
-		Play.NewOgre("Mover");
-		Play.StartLevel();
+		Play.NewGame();
 	}
 
 	[Fact]
