@@ -31,7 +31,7 @@ public class CameraFollow : MonoBehaviour
         // the 184-pixel border drawn in top-left GUI coordinates.
         miniMapCamera.pixelRect = new Rect(Screen.width - 170, 20, 150, 150);
         transform.position = new Vector3(cameraTarget.transform.position.x, 20, cameraTarget.transform.position.z);
-        transform.rotation = Quaternion.Euler(90, cameraTarget.transform.rotation.y, cameraTarget.transform.rotation.z);
+        transform.rotation = Quaternion.Euler(90, cameraTarget.transform.eulerAngles.y, cameraTarget.transform.eulerAngles.z);
         if(levelMain.transform.GetComponent<CreatePlatforms>().gameMode == 2)
         {
             miniMapCamera.enabled = true;

@@ -667,6 +667,10 @@ public class CreatePlatforms : MonoBehaviour {
 		for (int ac = 1; ac < 45; ac++) {
 			PlayerPrefs.DeleteKey(tempName + "ACH" + ac);
 		}
+		// The saved game goes too, so a new ogre in this slot can't resume it.
+		foreach (string saved in new string[] {"GL","PTS","TL","MT","CE","CH","TJG","PPUG","HPUG","CPUG","PTL"}) {
+			PlayerPrefs.DeleteKey("SG" + ogreToDelete + saved);
+		}
 		if (startMenuPlayer != null) {
 			Destroy (startMenuPlayer);
 		}
@@ -1437,8 +1441,8 @@ public class CreatePlatforms : MonoBehaviour {
 		case 5:				// TIME RAN OUT
 			barnDoor.SetActive(false);
 			GameOver();
-			// This checks only newHighScore, so a new high level alone still plays Cry here.
-			if (newHighScore == true) {
+			// A new high score or level dances, as GameOver's end sound does.
+			if (newHighScore == true || newHighLevel == true) {
 				player.transform.FindChild("MaleOgre001").animation.Play("Dance");
 			} else {
 				player.transform.FindChild("MaleOgre001").animation.Play("Cry");

@@ -63,10 +63,10 @@ public class PlayerHit : MonoBehaviour {
 		StartCoroutine(DestroyPoisonCloud(poisonCloud));
 		
 		
-		// Whole seconds since the last building kill set the multiplier: 0 seconds gives 0 from
-		// the first kill and no points, 1 gives 5, 2 gives 4, up to 5 or more giving 1; e.g. 3
-		// seconds gives 30 points.
+		// Whole seconds since the last building kill set the multiplier: 0 seconds gives 0 and no
+		// points, 1 gives 5, 2 gives 4, up to 5 or more giving 1; e.g. 3 seconds gives 30 points.
 		timePoints = (int)Time.time - timeLastPoints;
+		pointsMultiplier = 0;
 		
 		if(timePoints > 0){
 			pointsMultiplier = 5;

@@ -18,8 +18,8 @@ public class PoisonCloudHealthAdjustment : MonoBehaviour {
 	void OnTriggerStay(Collider other) {
 	
 		if(other.tag == "Player"){
-			levelMain.GetComponent<Achievements>().noHealthLost = false;
 			if(levelMain.GetComponent<CreatePlatforms>().gameMode == 2){
+				levelMain.GetComponent<Achievements>().noHealthLost = false;
 				player.GetComponent<PlayerHealth>().curHealth--;
 			}
 			StartCoroutine(TriggerPause(2, gameObject));

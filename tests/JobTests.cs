@@ -82,10 +82,12 @@ public class JobTests {
 		Play.NewOgre("Bob");
 		Assert.Contains("Are you Sure You Want to Delete Bob", Play.Run("click Delete"));
 		Assert.Contains("[Bob] (redButton)", Play.Run("click No"));
+		PlayerPrefs.SetInt("SG1GL", 2);
 		Play.Run("click Delete");
 		string screen = Play.Run("click Yes");
 		Assert.Equal(5, Count(screen, "[Create an Ogre]"));
 		Assert.False(PlayerPrefs.HasKey("CHARNAME1") || PlayerPrefs.HasKey("CHARKILLS1") || PlayerPrefs.HasKey("BobACH1"));
+		Assert.Contains("[Resume] (mainButtonDisabled)", Play.NewOgre("Ann"));
 	}
 
 	[Fact]

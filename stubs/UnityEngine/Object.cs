@@ -158,6 +158,14 @@ namespace UnityEngine {
 			set { localRotation = up == null ? value : Quaternion.Inverse(up.rotation) * value; }
 		}
 		public Vector3 forward { get { return rotation * new Vector3(0, 0, 1); } }
+		/// <summary>The rotation as degrees about x, y and z, the inverse of Quaternion.Euler.</summary>
+		public Vector3 eulerAngles {
+			get {
+				Quaternion q = rotation;
+				return new Vector3((float)Math.Asin(Math.Max(-1, Math.Min(1, 2 * (q.w * q.x - q.y * q.z)))), Mathf.Atan2(2 * (q.w * q.y + q.x * q.z), 1 - 2 * (q.x * q.x + q.y * q.y)),
+					Mathf.Atan2(2 * (q.w * q.z + q.x * q.y), 1 - 2 * (q.x * q.x + q.z * q.z))) * Mathf.Rad2Deg;
+			}
+		}
 		public void Rotate(Vector3 eulerAngles, Space relativeTo = Space.Self) {
 			if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.Euler(eulerAngles.x, eulerAngles.y, eulerAngles.z);
 			else rotation = Quaternion.Euler(eulerAngles.x, eulerAngles.y, eulerAngles.z) * rotation;
