@@ -545,10 +545,10 @@ public class CreatePlatforms : MonoBehaviour {
 			tempLNameList[x] = PlayerPrefs.GetString("HighLevelName" + (x + 1));
 			// The flag is set if this game beats any of the five stored entries, including empty
 			// ones stored as 0.
-			if ((player.GetComponent<PlayerHealth>().playerScore > tempScoreList[x])) {
+			if (player.GetComponent<PlayerHealth>().playerScore > tempScoreList[x]) {
 				newHighScore = true;
 			}
-			if ((gameLevel > tempLevelList[x])) {
+			if (gameLevel > tempLevelList[x]) {
 				newHighLevel = true;
 			}
 		}

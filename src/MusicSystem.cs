@@ -18,14 +18,12 @@ public class MusicSystem : MonoBehaviour {
 	void Start () {
 		DontDestroyOnLoad(transform);
 		musicSource = transform.GetComponent<AudioSource>();
-        AudioClip curClip;
         // Every AudioClip under a Resources folder named "Music" becomes a track; with none found,
         // indexing musicTracks in Update fails.
         Object[] gotClips = Resources.LoadAll("Music", typeof(AudioClip));
      
         for (int count = 0; count < gotClips.Length; count++){
-           curClip = (AudioClip) gotClips[count];
-           musicTracks.Add(curClip);
+           musicTracks.Add((AudioClip) gotClips[count]);
         }
 		
 	}

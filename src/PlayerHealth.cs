@@ -72,7 +72,7 @@ public class PlayerHealth : MonoBehaviour {
 		// Each sprint press costs gameLevel/5 + 1 energy in integer division, e.g. level 12 costs
 		// 3, and is charged even at zero energy; AdjustCurrentEnergy clamps it back to 0 later in
 		// this frame.
-		curEnergy-=(int)(Mathf. Round(levelMain.GetComponent<CreatePlatforms>().gameLevel/5)+1);
+		curEnergy-=(int)(Mathf.Round(levelMain.GetComponent<CreatePlatforms>().gameLevel/5)+1);
 		}
 		
 		if(Input.GetAxis("Run") != 0){

@@ -14,7 +14,6 @@ public class PlayerHit : MonoBehaviour {
 	private GameObject explosion;
 	public GameObject poisonCloudPrefab;
 	private GameObject poisonCloud;
-	private Vector3 transformTemp;
 	private int timeLastPoints;
 	private int timePoints;
 	private int pointsMultiplier;
@@ -41,8 +40,7 @@ public class PlayerHit : MonoBehaviour {
 			PlayerPrefs.SetInt("CHARKILLS"+charNum,PlayerPrefs.GetInt("CHARKILLS"+charNum)+1);
 			levelMain.GetComponent<Achievements>().killTimes.Add(Time.time);
 			audio.Play();
-			transformTemp = new Vector3(other.gameObject.transform.position.x,other.gameObject.transform.position.y,other.gameObject.transform.position.z);
-			poisonCloud = Instantiate(poisonCloudPrefab,transformTemp, Quaternion.identity) as GameObject;
+			poisonCloud = Instantiate(poisonCloudPrefab,other.transform.position, Quaternion.identity) as GameObject;
 			// levelMode picks the explosion prefab; values outside 0 to 3 spawn no explosion.
 			switch (levelMode)
 			{
@@ -85,7 +83,7 @@ public class PlayerHit : MonoBehaviour {
 		}
 		// The energy reward is gameLevel/10 + 1 in integer division, e.g. level 25 gives 3; it is
 		// added unclamped here and clamped by PlayerHealth's next Update.
-		energyBonus = (int)Mathf. Round(levelMain.GetComponent<CreatePlatforms>().gameLevel/10)+1;
+		energyBonus = (int)Mathf.Round(levelMain.GetComponent<CreatePlatforms>().gameLevel/10)+1;
 		transform.parent.GetComponent<PlayerHealth>().playerScore += 10 * pointsMultiplier;
 		transform.parent.GetComponent<PlayerHealth>().levelScore += 10 * pointsMultiplier;
 		levelMain.GetComponent<Achievements>().pointsThisLevel += 10 * pointsMultiplier;
