@@ -162,7 +162,7 @@ public class CreatePlatforms : MonoBehaviour {
 	/// </summary>
 	void SceneCreation() {
 		GetComponent<Achievements>().geyserCount = 0;
-		// reset array and count for this SceneCreationing instance
+		// reset array and count for this level
 		count = 0;
 
 		// Choose a random level style
@@ -286,7 +286,7 @@ public class CreatePlatforms : MonoBehaviour {
 
 		player.transform.Find("buildingCollider").GetComponent<PlayerHit>().levelMode = levelStyle;
 		player.GetComponent<CharacterController>().radius = 0.5f;
-		// Records the remaining time at level start, presumably for later comparison.
+		// Records the remaining time at level start, which the time bar measures maxTime against.
 		player.transform.GetComponent<PlayerHealth>().timeAtLevelStart = player.transform.GetComponent<PlayerHealth>().maxTime;
 
 		// The player goes into slot 0, so every placement test below keeps objects off the player.
